@@ -226,6 +226,12 @@ namespace CoreClient.Properties {
             }
         }
         
+        internal static string LogoutButtonTitle {
+            get {
+                return ResourceManager.GetString("LogoutButtonTitle", resourceCulture);
+            }
+        }
+        
         internal static string PasswordLabelString {
             get {
                 return ResourceManager.GetString("PasswordLabelString", resourceCulture);
