@@ -230,8 +230,9 @@ namespace MystiqueSdk
 				{
 					if (userName != null)
 					{
+						string userFolder = UserFolder(serverFolder, userName);
 						string source = Path.Combine(serverFolder, "data");
-						string replica = Path.Combine(UserFolder(serverFolder, userName), "data");
+						string replica = Path.Combine(userFolder, "data");
 						foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
 						{
 							string target = Path.Combine(replica, file.Substring(source.Length + 1));
@@ -242,7 +243,7 @@ namespace MystiqueSdk
 								File.Copy(file, target, true);
 							}
 						}
-						File.WriteAllText(Path.Combine(UserFolder(serverFolder, userName), "lastsync"), DateTime.Now.ToString("o"));
+						File.WriteAllText(Path.Combine(userFolder, "lastsync"), DateTime.Now.ToString("o"));
 						success = true;
 					}
 				}

@@ -18,6 +18,18 @@ namespace CoreClient.Tests
 		private readonly string serverFolder = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N"));
 		private readonly MainForm form;
 
+		/// <summary>
+		/// Where the agent keeps the replicas of this test's server.
+		/// </summary>
+		private string LocalFolder
+		{
+			get
+			{
+				return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+					"MystiqueSdk", Path.GetFileName(serverFolder));
+			}
+		}
+
 		public MainFormTests()
 		{
 			Directory.CreateDirectory(Path.Combine(serverFolder, "data"));
@@ -38,11 +50,9 @@ namespace CoreClient.Tests
 			form.Close();
 			form.Dispose();
 			Directory.Delete(serverFolder, true);
-			string localFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-				"MystiqueSdk", Path.GetFileName(serverFolder));
-			if (Directory.Exists(localFolder))
+			if (Directory.Exists(LocalFolder))
 			{
-				Directory.Delete(localFolder, true);
+				Directory.Delete(LocalFolder, true);
 			}
 		}
 
@@ -137,9 +147,7 @@ namespace CoreClient.Tests
 
 			WaitFor(() => ThinClientApp.Agent.GetLastReplicationDateTime().Length > 0);
 			RunQueuedUpdates(100);
-			string replica = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-				"MystiqueSdk", Path.GetFileName(serverFolder), "alice", "data");
-			Assert.Equal("first note", File.ReadAllText(Path.Combine(replica, "notes.txt")));
+			Assert.Equal("first note", File.ReadAllText(Path.Combine(LocalFolder, "alice", "data", "notes.txt")));
 			DateTime syncTime = DateTime.Parse(ThinClientApp.Agent.GetLastReplicationDateTime());
 			Assert.Equal(string.Format(Resources.LastSyncTimeMsgFormat, syncTime.ToShortDateString(), syncTime.ToShortTimeString()),
 				Find<Label>("statusLabel").Text);
