@@ -61,10 +61,13 @@ namespace CoreClient.Tests
 			return (T)form.Controls.Find(name, true).Single();
 		}
 
-		private static void RunQueuedUpdates(int milliseconds)
+		/// <summary>
+		/// Runs the form's queued updates until the condition holds or the time is up.
+		/// </summary>
+		private static void RunQueuedUpdates(int milliseconds, Func<bool> until = null)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < milliseconds)
+			while ((until == null || false == until()) && watch.ElapsedMilliseconds < milliseconds)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(10);
@@ -73,12 +76,7 @@ namespace CoreClient.Tests
 
 		private static void WaitFor(Func<bool> condition)
 		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (false == condition() && watch.ElapsedMilliseconds < 5000)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(10);
-			}
+			RunQueuedUpdates(5000, condition);
 			Assert.True(condition());
 		}
 
