@@ -23,7 +23,7 @@ namespace CoreClient.ViewLayer
             // Allocate memory and copy the font file to the allocated memory.
             IntPtr robotoRegularPointer = Marshal.AllocCoTaskMem(robotoRegular.Length);
 
-            // Any failure here is swallowed and the buffer is still freed; RobotoRegular then
+            // Any failure here is swallowed and the buffer is freed; RobotoRegular then
             // falls back to the system font, so the class never throws to its callers.
             try
             {
@@ -44,10 +44,8 @@ namespace CoreClient.ViewLayer
             }
             catch (Exception)
             {
-            }
-            finally
-            {
                 // Release the font data from the unmanaged memory.
+                // Only on failure: once added, the collection reads it whenever a font is made.
                 Marshal.FreeCoTaskMem(robotoRegularPointer);
             }
 		}
