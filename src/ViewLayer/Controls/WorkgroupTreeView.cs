@@ -111,7 +111,8 @@ namespace CoreClient.ViewLayer.Controls
             // selected workgroup, check icon included.
             if (e.Node.IsSelected)
             {
-                e.Graphics.FillRectangle(new SolidBrush(ThinClientColors.SelectedWorkgroupBackColor), fillRec);
+                using (SolidBrush backBrush = new SolidBrush(ThinClientColors.SelectedWorkgroupBackColor))
+                    e.Graphics.FillRectangle(backBrush, fillRec);
                 TextRenderer.DrawText(e.Graphics, e.Node.Text, ThinClientFonts.RobotoRegular8, textPoint,
                    ThinClientColors.SelectedWorkgroupForeColor);
                 e.Graphics.DrawImage(wgIconSelectedCheck, imagePoint);
@@ -120,7 +121,8 @@ namespace CoreClient.ViewLayer.Controls
             else if (e.Node.Parent != null && e.Node.Parent.IsSelected) // children nodes
             {
                 //set text node text color and size
-                e.Graphics.FillRectangle(new SolidBrush(ThinClientColors.SelectedWorkgroupBackColor), fillRec);
+                using (SolidBrush backBrush = new SolidBrush(ThinClientColors.SelectedWorkgroupBackColor))
+                    e.Graphics.FillRectangle(backBrush, fillRec);
                 TextRenderer.DrawText(e.Graphics, e.Node.Text, ThinClientFonts.RobotoRegular8, textPointSetText,
                     ThinClientColors.SelectedWorkgroupForeColor);
 
