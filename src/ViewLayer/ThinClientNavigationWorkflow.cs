@@ -122,7 +122,7 @@ namespace CoreClient.ViewLayer
 			{
 				mainForm.Cursor = Cursors.WaitCursor;
 				mainForm.LoginControl.EnableDisableLoginForm(false, false);
-                mainForm.StatusLabel.Text = isUTSAccessible ? CoreClient.Properties.Resources.LoggingInMsg : CoreClient.Properties.Resources.LoggingOutMsg;
+                mainForm.StatusLabel.Text = isUTSAccessible ? CoreClient.Properties.Resources.LoggingOutMsg : CoreClient.Properties.Resources.LoggingInMsg;
 			}
 			else
 			{
