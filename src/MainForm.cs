@@ -71,8 +71,8 @@ namespace CoreClient
 		{
 			// A cheap check by process name every tick. The agent is only queried when the process
 			// appears.
-			System.Diagnostics.Process[] thisProcs = System.Diagnostics.Process.GetProcessesByName(Agent.GetProcessName());
-			bool processFound = (0 != thisProcs.Length);
+			System.Diagnostics.Process[] agentProcesses = System.Diagnostics.Process.GetProcessesByName(Agent.GetProcessName());
+			bool processFound = (0 != agentProcesses.Length);
 
 			// process wasn't running at app start, but is now
 			if (processFound && (!wasAgentRunning))
@@ -206,8 +206,7 @@ namespace CoreClient
                             break;
 						case Agent.ErrorCode.ERR_CORE_LOGIN_INVALID_USER_NAME_OR_PASSWORD:
 							{
-								string errMsg = Resources.FailedToLoginErrorMsg;
-								MessageBox.Show(errMsg, Resources.ServerLoginErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+								MessageBox.Show(Resources.FailedToLoginErrorMsg, Resources.ServerLoginErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 								passwordTextBox.Clear();
 								userNameTextBox.Focus();
 								userNameTextBox.SelectAll();
@@ -264,10 +263,9 @@ namespace CoreClient
 
 		private void InvokeUpdateUI()
 		{
-			UpdateUIDelegate updateUiDelegate = new UpdateUIDelegate(this.UpdateUI);
 			// Queues UpdateUI on the form's thread and returns at once, so agent callbacks never
 			// wait on the UI.
-			this.BeginInvoke(updateUiDelegate);
+			this.BeginInvoke(new UpdateUIDelegate(this.UpdateUI));
 		}
 		#region AgentEvents Implementation
 		void AgentEventsIF.OnLoggedIn()
